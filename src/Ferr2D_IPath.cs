@@ -1,0 +1,7 @@
+/// <summary>
+/// Implemented by path types. aFullRebuild asks for a full rebuild instead of a partial one.
+/// </summary>
+public interface Ferr2D_IPath
+{
+    void Build(bool aFullRebuild);
+}
