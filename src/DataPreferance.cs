@@ -270,9 +270,9 @@ public class DataPreferance : MonoBehaviour {
 		PlayerPrefs.SetInt(gameAvailableCoin, getAvailableTotalCoin()+theValue);
 	}
 	public void subtractFromAvailableCoin(int theValue) {
-		// Subtracts only when the balance is strictly greater than the amount. A balance equal to
-		// the price is left unchanged.
-		if (getAvailableTotalCoin() > theValue) {
+		// Subtracts only when the balance covers the amount. A balance equal to the price goes
+		// to 0.
+		if (getAvailableTotalCoin() >= theValue) {
 			PlayerPrefs.SetInt(gameAvailableCoin, (getAvailableTotalCoin()-Mathf.Abs(theValue)));
 		}
 	}
