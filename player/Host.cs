@@ -84,8 +84,9 @@ public static class Host
                 + ", speed " + car.GetComponent<Rigidbody2D>().velocity.x.ToString("0.0", CultureInfo.InvariantCulture)
                 + (car.GetComponent<CarController>().particleClay.isPlaying ? ", dust" : "")
                 + ", engine pitch " + car.GetComponents<AudioSource>()[1].pitch.ToString("0.00", CultureInfo.InvariantCulture));
-            s.AppendLine("camera at " + (Vector2)Camera.main.transform.position + ", background offset "
-                + GameObject.Find("Background").GetComponent<Renderer>().material.GetTextureOffset("_MainTex"));
+            GameObject background = GameObject.Find("Background");
+            s.AppendLine("camera at " + (Vector2)Camera.main.transform.position + ", background at " + (Vector2)background.transform.position
+                + ", offset " + background.GetComponent<Renderer>().material.GetTextureOffset("_MainTex"));
         }
         return s.ToString();
     }
