@@ -43,12 +43,12 @@ namespace UnityEngine
 
     public struct JointMotor2D
     {
-        public float motorSpeed, maxMotorTorque;
+        public float motorSpeed;
     }
 
     public struct JointSuspension2D
     {
-        public float angle, dampingRatio, frequency;
+        public float angle;
     }
 
     public class WheelJoint2D : Behaviour

@@ -24,7 +24,6 @@ namespace UnityEngine.UI
     public class Text : MonoBehaviour
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class Image : MonoBehaviour
