@@ -63,7 +63,8 @@ public static class Host
     }
 
     // The loaded scenes, then every active text, slider and image, and every button, numbered,
-    // with the texts and images inside it; in a level, the car, the camera and the background.
+    // with the texts and images inside it; in the home menu, the strip and the panel in view;
+    // in a level, the car, the camera and the background.
     public static string Show()
     {
         StringBuilder s = new StringBuilder("scenes: " + string.Join(", ", Engine.loadedScenes) + "\n");
@@ -76,6 +77,15 @@ public static class Host
         {
             IEnumerable<string> parts = Parts(buttons[i].transform).Where(g => g.activeInHierarchy && !g.GetComponent<Button>()).Select(g => g.name + Looks(g));
             s.AppendLine("button " + (i + 1) + ": " + buttons[i].gameObject.name + Looks(buttons[i].gameObject) + (parts.Any() ? " [" + string.Join(", ", parts) + "]" : ""));
+        }
+        // The home strip: its x and the panel nearest the centre, the one in view.
+        HomeScrollManager scroll = Engine.All<HomeScrollManager>().FirstOrDefault();
+        if (scroll)
+        {
+            RectTransform strip = scroll.scrollPanel;
+            Transform inView = Enumerable.Range(0, strip.childCount).Select(strip.GetChild)
+                .OrderBy(panel => Mathf.Abs(panel.position.x - scroll.center.position.x)).First();
+            s.AppendLine("strip at " + (int)Math.Round(strip.anchoredPosition.x) + ", in view: " + inView.gameObject.name);
         }
         GameObject car = SmoothCameraForCar.gameMainCar;
         if (car)

@@ -26,7 +26,7 @@ public class JobTests : GameTest
         Assert.Equal("250", Text("HomeCoin"));
         Host.Click("Play");
         Host.Wait(1);
-        Assert.Equal(-1280, Find<HomeScrollManager>().scrollPanel.anchoredPosition.x, 0);
+        Assert.Contains("strip at -1280, in view: LevelPanel-1", Host.Show());
         Host.Click("Settings");
         Assert.Equal(-1, HomeScrollManager.minPanelNum);
         Host.Click("HowToPlay");
