@@ -132,9 +132,8 @@ void FixedUpdate(){
 	}
 	if ((slope > -90f) && (slope < 90f))
 	{
-	// Feeds on its own previous value each step, so the rate changes every physics tick, e.g. 900
-	// at slope 30 gives 750.
-	accelerationRate = (Mathf.Abs(slope) * accelerationRate / 90) + 450f;
+	// Follows the slope alone, from the 900 base: 450 on level ground, 750 at slope 30.
+	accelerationRate = (Mathf.Abs(slope) * 900f / 90) + 450f;
 	}
 	if (isBtnBackwardPressed)
 	{

@@ -19,9 +19,9 @@ public class CarSliderManager : MonoBehaviour
 	}
 	
 	void FixedUpdate(){
-		// Progress value for the slider; it divides by the flag's x, so a missing flag leaves a
-		// zero divisor.
-		carSlider.value = (carStartPosition + SmoothCameraForCar.gameMainCar.transform.position.x)/carEndPosition;
+		// Progress value for the slider: the distance driven over the distance from the start to
+		// the flag.
+		carSlider.value = (SmoothCameraForCar.gameMainCar.transform.position.x - carStartPosition)/(carEndPosition - carStartPosition);
 		// Percentage form, e.g. 0.42 becomes 42.
 		roadParcent = carSlider.value*100;
 	}

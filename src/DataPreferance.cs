@@ -255,9 +255,8 @@ public class DataPreferance : MonoBehaviour {
 		PlayerPrefs.SetInt(gameTotalScore, getTotalScore()+theValue);
 	}
 	public void subtractFromTotalScore(int theValue) {
-		// Subtracts only when the score is strictly greater than the amount. If the score is equal
-		// or smaller, nothing is stored.
-		if (getTotalScore() > theValue) {
+		// Subtracts only when the score covers the amount. A score equal to the amount goes to 0.
+		if (getTotalScore() >= theValue) {
 			PlayerPrefs.SetInt(gameTotalScore, (getTotalScore()-Mathf.Abs(theValue)));
 		}
 	}

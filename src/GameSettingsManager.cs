@@ -1,6 +1,7 @@
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine;
+using System.Collections;
 
 public class GameSettingsManager : MonoBehaviour {
 
@@ -90,11 +91,9 @@ public class GameSettingsManager : MonoBehaviour {
 					Application.OpenURL(fbWebURI);
 				}
 			} else {
-				float currTime = Time.timeSinceLevelLoad;
+				float currTime = Time.realtimeSinceStartup;
 				Application.OpenURL(fbPageURI);
-				if((Time.timeSinceLevelLoad - currTime) <= 1f ) {
-					Application.OpenURL(fbWebURI);
-				}
+				StartCoroutine(openWebURIIfStillInFront(currTime, fbWebURI));
 			}
 		});
 		
@@ -131,6 +130,15 @@ public class GameSettingsManager : MonoBehaviour {
 				SceneManager.LoadScene("ElmevoToastScene", LoadSceneMode.Additive);
 			}
 		});
+	}
+	
+	// An app that takes the page link sends the game to the background; if the game is still in
+	// front half a second of real time later, no app took it and the web page opens.
+	private IEnumerator openWebURIIfStillInFront(float currTime, string fbWebURI) {
+		yield return StartCoroutine(ElmevoUtilities.WaitForRealTime(0.5f));
+		if((Time.realtimeSinceStartup - currTime) <= 1f ) {
+			Application.OpenURL(fbWebURI);
+		}
 	}
 	
 	void FixedUpdate () {

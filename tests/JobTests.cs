@@ -91,6 +91,7 @@ public class JobTests : GameTest
         Assert.False(SoundManagerGame.isGameSFXEnable);
         Host.Click("FacebookLike");
         Host.Click("MoreGames");
+        Host.Wait(0.6f);
         Assert.True(Printed("open URL: https://facebook.com/examplestudio/"));
         Assert.True(Printed("open URL: " + DataPreferance.dev_ios_url));
         Host.Click("SettingsHowToPlay");
@@ -201,6 +202,11 @@ public class JobTests : GameTest
         MoveCar(395);
         Host.Wait(0.5f);
         Assert.InRange(EnergyBarSlider.currentEnergy, 0.98f, 1f);
+        // A car whose body sits off its root starts the slider at 0 all the same.
+        GameCarManager.instance.PlayableCarArray[0].transform.Find("MainCar").localPosition = new Vector3(100, 0, 0);
+        SceneManager.LoadScene("Level-1");
+        Host.Wait(0.5f);
+        Assert.InRange(GameObject.Find("ProgressSlider").GetComponent<Slider>().value, 0f, 0.01f);
     }
 
     [Fact]
